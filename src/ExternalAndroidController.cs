@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 
 
 public class ExternalAndroidController : MonoBehaviour
@@ -39,6 +38,9 @@ public class ExternalAndroidController : MonoBehaviour
 
     //媒体开关
     private int AdSwitch = 1;
+
+    //黑包界面已弹出的次数
+    public int HBCount;
 
 
     //获取正常的广告开关
@@ -215,6 +217,7 @@ public class ExternalAndroidController : MonoBehaviour
                 go.AddComponent<ExternalAndroidController>();
                 DontDestroyOnLoad(go);
                 inter = go.GetComponent<ExternalAndroidController>();
+                inter.Init();
             }
 
             return inter;

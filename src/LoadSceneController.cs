@@ -1,0 +1,12 @@
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// 场景加载
+/// </summary>
+public static class LoadSceneController
+{
+    public static void LoadScene(string sceneName)
+    {
+        SceneManager.LoadScene(sceneName);
+    }
+}

@@ -1,0 +1,30 @@
+// A stand-in for the Unity engine: UnityEngine.Events (UnityAction and UnityEvent).
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    public abstract class UnityEventBase
+    {
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) => listeners.Add(call);
+
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+
+        public void RemoveAllListeners() => listeners.Clear();
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray())
+                call();
+        }
+    }
+}
