@@ -150,18 +150,17 @@ public class UI_LevelCompleteUI : Jun_ComponentSingletonObject<UI_LevelCompleteU
     private void nextButton_OnClick(GameObject go)
     {
         GameLevel nextLevel = Jun_ComponentSingletonObject<GameController>.instance.gameLevel.GetNextLevel();
-        // The next level is stored as the pending level before any branch, even when the unlock
-        // panel is shown.
-        GameController.gameLevelPrefab = nextLevel;
         // Next levels with IDs 0 to 4 load freely. From ID 5 on, the saved flag must be 1;
-        // otherwise the unlock panel is shown instead.
+        // otherwise the unlock panel is shown instead, and the current level stays the pending one.
         if(nextLevel.levelID < 5)
         {
+            GameController.gameLevelPrefab = nextLevel;
             SceneManager.LoadScene(nextLevel.loadSceneName);
             
         }
         else if(nextLevel.levelID>4 && PlayerPrefs.GetInt("KaiQiBaChang") == 1)
         {
+            GameController.gameLevelPrefab = nextLevel;
             SceneManager.LoadScene(nextLevel.loadSceneName);
 
         }
