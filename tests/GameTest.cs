@@ -9,9 +9,12 @@ using Xunit;
 /// <summary>Each test starts the example's host afresh, in the Level scene, and acts as a user does.</summary>
 public abstract class GameTest
 {
+    /// <summary>What the engine, the audio and the Android bridge printed.</summary>
+    protected readonly StringWriter log = new StringWriter();
+
     protected GameTest()
     {
-        Engine.log = TextWriter.Null;
+        Engine.log = log;
         Host.Start();
     }
 

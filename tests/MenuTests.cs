@@ -129,6 +129,10 @@ public class MenuTests : GameTest
         Assert.False(Active("Match"));
         Paid("10");
         Assert.True(Called("cancelAd_pay()"));
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Host.Tap("BattleStart");
+        Assert.False(Active("Match"));
+        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
         Host.Tap("BattleStart");
         Assert.True(Active("Match"));
         Assert.Equal("我自己...", Host.Text("MyName"));

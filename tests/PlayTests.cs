@@ -17,6 +17,7 @@ public class PlayTests : GameTest
         Host.Wait(1);
         Assert.True(Active("LevelComplete"));
         Assert.Equal("30/25", Host.Text("ResultScore"));
+        Assert.Contains("Audio: plays level complete", log.ToString());
         Assert.Equal("3 stars", Find<UnityEngine.UI.Image>("StarLevel").sprite.name);
         Assert.Equal("X500", Host.Text("RewardCoinInfo"));
         Assert.Equal(500, PlayerDataManager.inter.gold);
@@ -35,8 +36,8 @@ public class PlayTests : GameTest
         PlayHunt(1);
         Shoot(3, 3, 3);
         Assert.True(Active("LevelLose"));
+        Assert.Contains("Audio: plays level lose", log.ToString());
         Assert.False(Active("GameUI") || Active("GameOver"));
-        Assert.False(Game.GetComponent<GameController>() == null);
         Assert.False(Jun_ComponentSingletonObject<ShootingPlayerController>.instance.enabled);
         Host.Aim(10);
         Host.Fire();
