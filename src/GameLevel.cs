@@ -101,9 +101,10 @@ public class GameLevel : MonoBehaviour
     /// </summary>
     public GameLevel GetNextLevel()
     {
-        if (levelID + 1 < manager.GetGroup(myGroupID).levelCount)
+        GameLevelGroup group = manager.GetGroup(myGroupID);
+        if (levelID + 1 < group.levelCount)
         {
-            return manager.GetGroup(myGroupID).GetLevel(levelID + 1);
+            return group.GetLevel(levelID + 1);
         }
         if (myGroupID + 1 < manager.groupCount && manager.GetGroup(myGroupID + 1).levelCount > 0)
         {
