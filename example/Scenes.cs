@@ -295,17 +295,20 @@ public static class Scenes
         // The gift shop: gift icons, the pop-up windows with their pay buttons, and the backdrop
         Transform s = store.transform;
         Set(store, "bg", Node(s, "StoreBg"));
+        // gifBab: the three gift icons, then the hunt offer's frame and its button inside it; the
+        // props bag, bought again and again, is not one of them.
+        GameObject huntOffer = Node(s, "HuntOffer");
         GUI_Button[] icons =
         {
             Button(s, "GiftBag", "豪华礼包"), Button(s, "NewPlayerBag", "新手礼包"), Button(s, "GoldBag", "金币礼包"),
-            Button(s, "PropBag", "道具礼包"), Button(s, "HuntBag", "狩猎礼包"),
+            Button(huntOffer.transform, "HuntBag", "狩猎礼包"),
         };
         icons[0].onClick.AddListener(store.OnBtnGifBab);
         icons[1].onClick.AddListener(store.OnBtnNewPlayerBab);
         icons[2].onClick.AddListener(store.OnBtnGlobBab);
-        icons[3].onClick.AddListener(store.OnBtnPropBab);
-        icons[4].onClick.AddListener(store.OnBtnHonti);
-        Set(store, "gifBab", System.Array.ConvertAll(icons, icon => icon.gameObject));
+        icons[3].onClick.AddListener(store.OnBtnHonti);
+        Button(s, "PropBag", "道具礼包").onClick.AddListener(store.OnBtnPropBab);
+        Set(store, "gifBab", new[] { icons[0].gameObject, icons[1].gameObject, icons[2].gameObject, huntOffer, icons[3].gameObject });
         string[] windows = { "GiftWindow", "NewPlayerWindow", "GoldWindow", "PropWindow", "RankedWindow", "HuntWindow", "LevelWindow" };
         UnityEngine.Events.UnityAction[] pays = { store.OnBtnPay6, store.OnBtnPay7, store.OnBtnPay8, store.OnBtnPay9, store.OnBtnPay10, store.OnBtnPay11, store.OnBtnPay12 };
         GameObject[] gbWind = new GameObject[windows.Length];
@@ -334,8 +337,8 @@ public static class Scenes
         group.battleUI = battle;
         group.arsenalUI = arsenal;
         group.storeUI = storePage;
-        string[] tabNames = { "打猎", "排位", "武器库", "商店", "关卡" };
-        UI_ButtonTab.UIType[] tabTypes = { UI_ButtonTab.UIType.Hunt, UI_ButtonTab.UIType.Battle, UI_ButtonTab.UIType.Arsenal, UI_ButtonTab.UIType.Store, UI_ButtonTab.UIType.GameLevel };
+        string[] tabNames = { "打猎", "排位", "武器库", "商店" };
+        UI_ButtonTab.UIType[] tabTypes = { UI_ButtonTab.UIType.Hunt, UI_ButtonTab.UIType.Battle, UI_ButtonTab.UIType.Arsenal, UI_ButtonTab.UIType.Store };
         group.tabs = new UI_ButtonTab[tabTypes.Length];
         for (int i = 0; i < tabTypes.Length; i++)
         {
@@ -424,8 +427,9 @@ public static class Scenes
         Node(c, "bg");
         GameObject openLevel = Node(c, "OpenLevel");
         Label(openLevel.transform, "OpenLevelText", "开启全部关卡");
-        UIGetLevelPayBtn levelPay = openLevel.AddComponent<UIGetLevelPayBtn>();
-        openLevel.AddComponent<Scene01GamePropGetSet>();
+        // The Android side answers by object name, so the receiver stays active during play.
+        UIGetLevelPayBtn levelPay = Add<UIGetLevelPayBtn>(r, "HBManager");
+        levelPay.gameObject.AddComponent<Scene01GamePropGetSet>();
         Button(openLevel.transform, "Pay12", "购买").onClick.AddListener(levelPay.OnBtnPay12);
         Button(openLevel.transform, "Cancel", "取消").onClick.AddListener(levelPay.OnBtnCancel);
         levelPay.Bgs = new[] { openLevel, c.Find("bg").gameObject };

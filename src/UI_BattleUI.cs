@@ -65,6 +65,7 @@ public class UI_BattleUI : Jun_ComponentSingletonObject<UI_BattleUI> {
 		statusChangeTiemNote = Time.time;
 		switch (setStatus) {
 		case BattleStatus.Wait:
+			matchUI.gameObject.SetActive (false);
 			break;
 		case BattleStatus.Login:
 			break;

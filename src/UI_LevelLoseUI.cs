@@ -82,6 +82,8 @@ public class UI_LevelLoseUI : Jun_ComponentSingletonObject<UI_LevelLoseUI>
     /// </summary>
     private void watchVideoButton_OnClick(GameObject go)
     {
+        ExternalAndroidController.Inter.ObAd();
+        RewardedVideo();
     }
 
     /// <summary>

@@ -30,8 +30,8 @@ public abstract class GameTest
 
     protected static bool Called(string call) => AndroidJavaObject.calls.Contains(call);
 
-    /// <summary>The Android side's paid answer: only a test's own call plays it, as the SDK would.</summary>
-    protected static void Paid(string code) => GameObject.Find("HBManager").GetComponent<StoreManager>().CloseBGWind(code);
+    /// <summary>The Android side's paid answer, sent by name to "HBManager" as the SDK would: only a test's own call plays it.</summary>
+    protected static void Paid(string code) => GameObject.Find("HBManager").SendMessage("CloseBGWind", code);
 
     /// <summary>Buys the hunt, then picks the level in the hunt list and taps Play.</summary>
     protected static void PlayHunt(int level, int group = 1)

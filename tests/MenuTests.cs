@@ -136,6 +136,9 @@ public class MenuTests : GameTest
         Host.Tap("BattleStart");
         Assert.True(Active("Match"));
         Assert.Equal("我自己...", Host.Text("MyName"));
+        Host.Tap("CancelMatch");
+        Assert.False(Active("Match"));
+        Host.Tap("BattleStart");
         Host.Wait(1);
         Assert.Equal("00:01", Host.Text("MatchTime"));
         Host.Wait(7);
@@ -196,7 +199,8 @@ public class MenuTests : GameTest
         // Bought gifts stay bought: their icons are hidden on the next visit, and another gift is offered.
         UnityEngine.SceneManagement.SceneManager.LoadScene("Level");
         Host.Step();
-        Assert.False(Active("GiftBag") || Active("NewPlayerBag") || Active("GoldBag"));
+        Assert.False(Active("GiftBag") || Active("NewPlayerBag") || Active("GoldBag") || Active("HuntOffer"));
+        Assert.True(Active("PropBag"));
         Assert.True(Active("PropWindow"));
     }
 }

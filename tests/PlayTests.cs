@@ -53,6 +53,21 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void WatchVideoGivesTwoShotsBackThenGameOver()
+    {
+        PlayHunt(1);
+        Shoot(3, 3, 3);
+        Host.Tap("WatchVideo");
+        Assert.False(Active("LevelLose"));
+        Assert.True(Active("GameUI"));
+        Assert.Equal("2", Host.Text("BulletInfo"));
+        Shoot(0);
+        Assert.Equal("1", Host.Text("BulletInfo"));
+        Shoot(0);
+        Assert.True(Active("LevelLose") && Active("GameOver"));
+    }
+
+    [Fact]
     public void BoostersWorkOnceAndAskForMoreWhenNoneLeft()
     {
         PlayHunt(1);
@@ -62,7 +77,7 @@ public class PlayTests : GameTest
         Assert.True(Called("offical_pay(9)"));
         Assert.Equal(3f, Game.gamingData.wind);
 
-        Find<Scene01GamePropGetSet>("OpenLevel").CloseBGWind("9");
+        Paid("9");
         Host.Step();
         Assert.Equal("1", Host.Text("CountText"));
         Assert.Null(Find<Image>("ClearWind").material);
@@ -120,7 +135,7 @@ public class PlayTests : GameTest
         Shoot(10, 10, 10, 10, 10);
         Host.Wait(1);
         Host.Tap("Next");
-        Find<Scene01GamePropGetSet>("OpenLevel").CloseBGWind("12");
+        Paid("12");
         Assert.False(Active("OpenLevel"));
         Host.Tap("Next");
         Assert.Equal("Forest6", Game.gameLevel.name);
