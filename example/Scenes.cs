@@ -301,14 +301,14 @@ public static class Scenes
         GUI_Button[] icons =
         {
             Button(s, "GiftBag", "豪华礼包"), Button(s, "NewPlayerBag", "新手礼包"), Button(s, "GoldBag", "金币礼包"),
-            Button(huntOffer.transform, "HuntBag", "狩猎礼包"),
+            Button(s, "PropBag", "道具礼包"), Button(huntOffer.transform, "HuntBag", "狩猎礼包"),
         };
         icons[0].onClick.AddListener(store.OnBtnGifBab);
         icons[1].onClick.AddListener(store.OnBtnNewPlayerBab);
         icons[2].onClick.AddListener(store.OnBtnGlobBab);
-        icons[3].onClick.AddListener(store.OnBtnHonti);
-        Button(s, "PropBag", "道具礼包").onClick.AddListener(store.OnBtnPropBab);
-        Set(store, "gifBab", new[] { icons[0].gameObject, icons[1].gameObject, icons[2].gameObject, huntOffer, icons[3].gameObject });
+        icons[3].onClick.AddListener(store.OnBtnPropBab);
+        icons[4].onClick.AddListener(store.OnBtnHonti);
+        Set(store, "gifBab", new[] { icons[0].gameObject, icons[1].gameObject, icons[2].gameObject, huntOffer, icons[4].gameObject });
         string[] windows = { "GiftWindow", "NewPlayerWindow", "GoldWindow", "PropWindow", "RankedWindow", "HuntWindow", "LevelWindow" };
         UnityEngine.Events.UnityAction[] pays = { store.OnBtnPay6, store.OnBtnPay7, store.OnBtnPay8, store.OnBtnPay9, store.OnBtnPay10, store.OnBtnPay11, store.OnBtnPay12 };
         GameObject[] gbWind = new GameObject[windows.Length];
