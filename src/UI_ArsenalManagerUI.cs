@@ -232,6 +232,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 			break;
 		}
 		pageID = id;
+		curShowItemUI = itemUIList.Count > 0 ? itemUIList [0] : null;
 		ShowCurrentItem (0);
 	}
 
@@ -345,9 +346,9 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 		ShootingPropertyValue propertyVlaue = curShowItem.itemInfo.propertyValue;
 		propertyValueIcon.sprite = propertyVlaue.icon;
 
-        // The description text depends on both the property name and, for Power, its exact value.
-        // Only the values 3, 8 and 14 get special text; any other value falls back to the plain
-        // label.
+        // The description and value texts depend on both the property name and, for Power, its
+        // exact value. Only the values 3, 8 and 14 get special text; any other value falls back to
+        // the plain label.
         switch (propertyVlaue.name.ToString())
         {
             case "Power":
@@ -367,7 +368,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
                 propertyValueName.text = "风向阻力";
                 break;
         }
-        switch (propertyVlaue.value.ToString())
+        switch (propertyVlaue.name.ToString() == "Power" ? propertyVlaue.value.ToString() : "")
         {
             case "3": propertyValueText.text = "威力+3%"; break;
             case "8": propertyValueText.text = "威力+8%"; break;

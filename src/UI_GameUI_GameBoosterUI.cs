@@ -49,13 +49,19 @@ public class UI_GameUI_GameBoosterUI : MonoBehaviour
     {
         guiMaterials = GetComponent<GUI_Materials>();
         booster.Load();
-        // A count of zero or less greys the button and hides the number; haveBooster then stays
-        // false until Startgo runs again.
+        // A count of zero or less greys the button and hides the number; a count above zero shows
+        // both again, so a run after a refill makes the button usable again.
         if (booster.count <= 0)
         {
             countUI.SetActive(false);
             haveBooster = false;
             guiMaterials.SetGrayShader();
+        }
+        else
+        {
+            countUI.SetActive(true);
+            haveBooster = true;
+            guiMaterials.CancelGrayShader();
         }
         icon.sprite = booster.icon;
         // With no GameController in the scene (a menu), the goal-type check is skipped and the

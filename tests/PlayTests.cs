@@ -94,6 +94,13 @@ public class PlayTests : GameTest
         Assert.Equal("10", Host.Text("ScoreInfo"));
         Host.Tap("ScoreBouns");
         Assert.True(Called("offical_pay(9)"));
+
+        PlayerPrefs.SetInt("BoosterCountMaxZoom", 1);
+        Find<UI_GameUI_GameBoosterUI>("MaxZoom").Startgo();
+        Assert.Null(Find<Image>("MaxZoom").material);
+        AndroidJavaObject.calls.Clear();
+        Host.Tap("MaxZoom");
+        Assert.Empty(AndroidJavaObject.calls);
     }
 
     [Fact]
