@@ -19,7 +19,7 @@ public class GameController : Jun_ComponentSingletonObject<GameController>
     {
         public int gameScore;
         public int fireCount;
-        public int curKillCout;
+        public int curKillCount;
         public int maxKillCount;
         public int roundLeft;
         public int gameTimeLeft;
@@ -124,7 +124,7 @@ public class GameController : Jun_ComponentSingletonObject<GameController>
             {
                 if (!gameLevel.killGoalData.isFixedOrgan || fireData.organ == gameLevel.killGoalData.fixedOrgan)
                 {
-                    gamingData.curKillCout++;
+                    gamingData.curKillCount++;
                 }
             }
         }
@@ -149,7 +149,7 @@ public class GameController : Jun_ComponentSingletonObject<GameController>
                 return;
             }
         }
-        if (gameLevel.goalType == ShootingGameGoalType.Kill && gamingData.curKillCout >= gamingData.maxKillCount)
+        if (gameLevel.goalType == ShootingGameGoalType.Kill && gamingData.curKillCount >= gamingData.maxKillCount)
         {
             GameOver(true);
             return;

@@ -164,7 +164,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 
 	//激活状态的页面按钮颜色
 	public Color buttonShowColor = Color.white;
-	//未激活状态的页面夷按钮颜色
+	//未激活状态的页面按钮颜色
 	public Color buttonHideColor = Color.black;
 
 	/// <summary>
@@ -193,7 +193,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 		buyButton.SetNewListener (buyButton_OnClick);
 		chooseButton.SetNewListener (chooseButton_OnClick);
 
-		// Load and set choose itme
+		// Load and set choose item
 		LoadChooseItem ();
 
         // Treats the screen as a 1920x1080 design scaled to the current height. Example: on a
@@ -343,17 +343,17 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 			break;
 		}
 
-		ShootingPropertyValue propertyVlaue = curShowItem.itemInfo.propertyValue;
-		propertyValueIcon.sprite = propertyVlaue.icon;
+		ShootingPropertyValue propertyValue = curShowItem.itemInfo.propertyValue;
+		propertyValueIcon.sprite = propertyValue.icon;
 
         // The description and value texts depend on both the property name and, for Power, its
         // exact value. Only the values 3, 8 and 14 get special text; any other value falls back to
         // the plain label.
-        switch (propertyVlaue.name.ToString())
+        switch (propertyValue.name.ToString())
         {
             case "Power":
                 propertyValueName.text = "威力";
-                switch (propertyVlaue.value.ToString())
+                switch (propertyValue.value.ToString())
                 {
                     case "3": propertyValueName.text = "吃鸡中最常见的狙击步枪，手感较好"; break;
                     case "8": propertyValueName.text = "单发威力强大，一枪爆头，手感极好"; break;
@@ -368,12 +368,12 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
                 propertyValueName.text = "风向阻力";
                 break;
         }
-        switch (propertyVlaue.name.ToString() == "Power" ? propertyVlaue.value.ToString() : "")
+        switch (propertyValue.name.ToString() == "Power" ? propertyValue.value.ToString() : "")
         {
             case "3": propertyValueText.text = "威力+3%"; break;
             case "8": propertyValueText.text = "威力+8%"; break;
             case "14": propertyValueText.text = "威力+14%"; break;
-            default: propertyValueText.text = "+"+ propertyVlaue.value.ToString() + "%！"; break;
+            default: propertyValueText.text = "+"+ propertyValue.value.ToString() + "%！"; break;
         }
 
 		// Resets the spawned model to the root's origin with no rotation, so each prefab is placed
@@ -395,7 +395,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 		if (curShowItem.itemInfo.isUnlock) {
 			buyButton.gameObject.SetActive (false);
 			chooseButton.gameObject.SetActive (true);
-			if (IsEauipped (curShowItem)) {
+			if (IsEquipped (curShowItem)) {
 				chooseButton.SetText ("确认选择");
 			} else {
 				chooseButton.SetText ("选择");
@@ -522,9 +522,9 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 	/// <summary>
 	/// 装备配置
 	/// </summary>
-	/// <returns><c>true</c>, if eauipped was ised, <c>false</c> otherwise.</returns>
+	/// <returns><c>true</c>, if equipped, <c>false</c> otherwise.</returns>
 	/// <param name="thisData">This data.</param>
-	public bool IsEauipped(ItemData thisData){
+	public bool IsEquipped(ItemData thisData){
 		if (GameController.gunPrefab != null && GameController.gunPrefab.gameObject == thisData.itemPrefab.gameObject) {
 			return true;
 		}
@@ -543,15 +543,15 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 	private void LoadChooseItem(){
 		int igun = PlayerPrefs.GetInt ("PlayerChooseGunID");
 		int iRedDot = PlayerPrefs.GetInt ("PlayerChooseSnipeMirrorID");
-		int inul = PlayerPrefs.GetInt ("PlayerChooseBulletID");
+		int iBullet = PlayerPrefs.GetInt ("PlayerChooseBulletID");
 		if (igun < gunDatas.Count && gunDatas [igun].itemPrefab != null){
 			GameController.gunPrefab = gunDatas [igun].itemPrefab.GetComponent<ShootingGun> ();
 		}
 		if (iRedDot < redDotDatas.Count && redDotDatas [iRedDot].itemPrefab != null){
 			GameController.redDotPrefab = redDotDatas [iRedDot].itemPrefab.GetComponent<ShootingRedDot> ();
 		}
-		if (inul < bulletDatas.Count && bulletDatas [inul].itemPrefab != null){
-			GameController.bulletPrefab = bulletDatas [inul].itemPrefab.GetComponent<ShootingBullet> ();
+		if (iBullet < bulletDatas.Count && bulletDatas [iBullet].itemPrefab != null){
+			GameController.bulletPrefab = bulletDatas [iBullet].itemPrefab.GetComponent<ShootingBullet> ();
 		}
 	}
 

@@ -40,7 +40,7 @@ public class UI_BattleUI : Jun_ComponentSingletonObject<UI_BattleUI> {
 	//匹配时间
 	private float matchTime;
 	//状态改变时间
-	private float statusChangeTiemNote;
+	private float statusChangeTimeNote;
 
 	//战斗排名图标
 	public Image stageImage;
@@ -62,7 +62,7 @@ public class UI_BattleUI : Jun_ComponentSingletonObject<UI_BattleUI> {
 
 	//设置当前状态
 	private void SetStatus(BattleStatus setStatus){
-		statusChangeTiemNote = Time.time;
+		statusChangeTimeNote = Time.time;
 		switch (setStatus) {
 		case BattleStatus.Wait:
 			matchUI.gameObject.SetActive (false);
@@ -141,14 +141,14 @@ public class UI_BattleUI : Jun_ComponentSingletonObject<UI_BattleUI> {
 			SetStatus (BattleStatus.MatchPlayer);
 			break;
 		case BattleStatus.MatchPlayer:
-			matchTime = Time.time - statusChangeTiemNote;
-			if (Time.time - statusChangeTiemNote >= waitMatchTime) {
+			matchTime = Time.time - statusChangeTimeNote;
+			if (Time.time - statusChangeTimeNote >= waitMatchTime) {
 				SetStatus (BattleStatus.Matched);
 			}
 			matchUI.SetMatchTime ((int)matchTime);
 			break;
 		case BattleStatus.Matched:
-			if (Time.time - statusChangeTiemNote >= 1f) {
+			if (Time.time - statusChangeTimeNote >= 1f) {
 				SetStatus (BattleStatus.InitData);
 			}
 			break;

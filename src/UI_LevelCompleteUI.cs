@@ -120,7 +120,7 @@ public class UI_LevelCompleteUI : Jun_ComponentSingletonObject<UI_LevelCompleteU
                 break;
             case ShootingGameGoalType.Kill:
                 nextButton.gameObject.SetActive(false);
-                scoreText.text = "击杀:" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.curKillCout + "/" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.maxKillCount;
+                scoreText.text = "击杀:" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.curKillCount + "/" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.maxKillCount;
                 break;
         }
         Jun_AudioManager.inter.Play(completeAudio);

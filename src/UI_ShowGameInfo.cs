@@ -123,7 +123,7 @@ public class UI_ShowGameInfo : MonoBehaviour
                         organText = "命中肺部";
                         break;
                 }
-                text.text = organText + "击杀:" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.curKillCout + "/" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.maxKillCount;
+                text.text = organText + "击杀:" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.curKillCount + "/" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.maxKillCount;
                 break;
             case InfoType.RewardExp:
                 text.text = "X" + Jun_ComponentSingletonObject<GameController>.instance.gamingData.rewardExp;

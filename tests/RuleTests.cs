@@ -46,7 +46,7 @@ public class RuleTests : GameTest
         Host.Fire();
         Host.Aim(0, "Deer", "Head");
         Host.Fire();
-        Assert.Equal(1, Game.gamingData.curKillCout);
+        Assert.Equal(1, Game.gamingData.curKillCount);
     }
 
     [Fact]
