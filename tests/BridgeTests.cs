@@ -110,9 +110,9 @@ public class BridgeTests : GameTest
         Assert.Equal(0, PlayerDataManager.inter.gold);
         Assert.Equal("", PlayerPrefs.GetString("HunterLevelsManagerLevelUnlock:GroupID1LevelID1"));
 
-        Assert.Equal(1, CustomTest910.AddCountByTody());
-        Assert.Equal(2, CustomTest910.AddCountByTody());
+        Assert.Equal(1, HeiBaoDailyCount.AddCountByToday());
+        Assert.Equal(2, HeiBaoDailyCount.AddCountByToday());
         PlayerPrefs.SetInt(DateTime.Today.ToString(), 0);
-        Assert.Equal(1, CustomTest910.AddCountByTody());
+        Assert.Equal(1, HeiBaoDailyCount.AddCountByToday());
     }
 }

@@ -3,9 +3,9 @@ using UnityEngine;
 using System.Text;  //StringBuilder
 
 //这个是一个测试播放数据
-public static class CustomTest910
+public static class HeiBaoDailyCount
 {
-    public  static int AddCountByTody()
+    public  static int AddCountByToday()
     {
         int i = PlayerPrefs.GetInt(DateTime.Today.ToString());
         if (i == 0)
