@@ -356,10 +356,10 @@ public class ExternalAndroidController : MonoBehaviour
 
     public static bool isNewDay()
     {
-        if(!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString().ToString()))
+        if(!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
             string temp = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", temp+'/'+DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", temp+'/'+DateTime.Now.ToLongDateString());
             return  true;
         }
 

@@ -291,7 +291,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 	/// </summary>
 	/// <returns>物品UI</returns>
 	private UI_Arsenal_ItemUI GetItemUI(){
-		GameObject itemGO = (GameObject) GameObject.Instantiate (itemUI.gameObject,itemUIRoot);
+		GameObject itemGO = GameObject.Instantiate (itemUI.gameObject,itemUIRoot);
 		UI_Arsenal_ItemUI ui = itemGO.GetComponent<UI_Arsenal_ItemUI> ();
 		ui.SetNewListener (ItemUI_OnClick);
 		itemUIList.Add (ui);
@@ -349,7 +349,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
         // The description and value texts depend on both the property name and, for Power, its
         // exact value. Only the values 3, 8 and 14 get special text; any other value falls back to
         // the plain label.
-        switch (propertyValue.name.ToString())
+        switch (propertyValue.name)
         {
             case "Power":
                 propertyValueName.text = "威力";
@@ -368,7 +368,7 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
                 propertyValueName.text = "风向阻力";
                 break;
         }
-        switch (propertyValue.name.ToString() == "Power" ? propertyValue.value.ToString() : "")
+        switch (propertyValue.name == "Power" ? propertyValue.value.ToString() : "")
         {
             case "3": propertyValueText.text = "威力+3%"; break;
             case "8": propertyValueText.text = "威力+8%"; break;

@@ -113,7 +113,7 @@ public class UI_HuntUI : Jun_ComponentSingletonObject<UI_HuntUI>
             GameLevelGroup curGroup = levelManager.GetGroup(i);
             if (i >= groupUIs.Count)
             {
-                GameObject newUI = GameObject.Instantiate(groupUI.gameObject, groupRoot) as GameObject;
+                GameObject newUI = GameObject.Instantiate(groupUI.gameObject, groupRoot);
                 UI_Hunt_GroupUI ui_newGroupUI = newUI.GetComponent<UI_Hunt_GroupUI>();
                 groupUIs.Add(ui_newGroupUI);
                 ui_newGroupUI.GetComponent<GUI_Button>().SetNewListener(GroupOnClick);
@@ -173,7 +173,7 @@ public class UI_HuntUI : Jun_ComponentSingletonObject<UI_HuntUI>
             {
                 if (i >= levelUIs.Count)
                 {
-                    GameObject newUI = GameObject.Instantiate(levelUI.gameObject, levelRoot) as GameObject;
+                    GameObject newUI = GameObject.Instantiate(levelUI.gameObject, levelRoot);
                     UI_Hunt_LevelUI hunt_LevelUI = newUI.GetComponent<UI_Hunt_LevelUI>();
                     levelUIs.Add(hunt_LevelUI);
                     hunt_LevelUI.GetComponent<GUI_Button>().SetNewListener(LevelOnClick);
