@@ -229,7 +229,6 @@ public class ExternalAndroidController : MonoBehaviour
     IEnumerator TestFirstOpen()
     {
         FirstOpenGame = true;
-        float i = 0;
         while (true)
         {
             yield return null;
@@ -237,8 +236,6 @@ public class ExternalAndroidController : MonoBehaviour
             {
                 break;
             }
-
-            i += Time.deltaTime;
         }
 
         yield return new WaitForSeconds(1);
@@ -254,7 +251,6 @@ public class ExternalAndroidController : MonoBehaviour
     IEnumerator NTController()
     {
         bool isOn = false;
-        float i = 0;
         while (true)
         {
             
@@ -279,7 +275,6 @@ public class ExternalAndroidController : MonoBehaviour
             
             
             yield return new WaitForSeconds(0.2f);
-            i += Time.deltaTime;
         }
     }
     
@@ -358,8 +353,7 @@ public class ExternalAndroidController : MonoBehaviour
     {
         if(!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
-            string temp = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", temp+'/'+DateTime.Now.ToLongDateString());
+            PlayerPrefs.SetString("AllDay", PlayerPrefs.GetString("AllDay")+'/'+DateTime.Now.ToLongDateString());
             return  true;
         }
 

@@ -379,10 +379,8 @@ public class UI_ArsenalManagerUI : Jun_ComponentSingletonObject<UI_ArsenalManage
 		// Resets the spawned model to the root's origin with no rotation, so each prefab is placed
 		// by its parent root.
 		if (curShowModel != null) {
-			Vector3 localPosition = Vector3.zero;
-			localPosition.z = 0;
-			curShowModel.transform.localEulerAngles = localPosition;
-			curShowModel.transform.localPosition = localPosition;
+			curShowModel.transform.localEulerAngles = Vector3.zero;
+			curShowModel.transform.localPosition = Vector3.zero;
 		}
 
 		ShowCurrentButton ();
