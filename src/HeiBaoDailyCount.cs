@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Text;  //StringBuilder
 
 //这个是一个测试播放数据
 public static class HeiBaoDailyCount
